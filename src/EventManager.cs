@@ -77,14 +77,14 @@ public class EventManager : MonoBehaviour {
             }
             else if (Input.GetKeyUp(KeyCode.Escape) && isPaused)
             {
-                
+                UnpauseGame();
                 isPaused = false;
             }
         }
     }
     public void homebtnclick()
     {
-        Application.LoadLevel("Menu");
+        Application.LoadLevel("car");
     }
     /// <summary>
     /// Freezes time and mutes both audio sources while the quit prompt is up; the mute does not
@@ -106,7 +106,7 @@ public class EventManager : MonoBehaviour {
     public void NoBtnClick()
     {
 
-        Application.LoadLevel("MainMenu");
+        Application.LoadLevel("car");
     }
 			
 		public void quitbtnclick(){

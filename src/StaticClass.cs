@@ -1,0 +1,7 @@
+namespace AssemblyCSharp
+{
+    public class StaticClass
+    {
+        public static int score;
+    }
+}
