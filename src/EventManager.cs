@@ -16,8 +16,8 @@ public class EventManager : MonoBehaviour {
     public GameObject quitmenu;
     public GameObject GAmePLay;
     bool isPaused = false;
-    bool isPas = false;
-    bool mainmenu1 = true;
+    bool isQuitMenuShown = false;
+    bool isOnMainMenu = true;
 
     public GameObject pausemenuepannel;
     public static EventManager instance
@@ -45,29 +45,30 @@ public class EventManager : MonoBehaviour {
 
 	/// <summary>
 	/// Escape means quit-menu toggling while on the main menu and pause toggling during play;
-	/// mainmenu1 picks which, and isPas or isPaused records which press of the pair comes next.
+	/// isOnMainMenu picks which, and isQuitMenuShown or isPaused records which press of the pair
+	/// comes next.
 	/// </summary>
 	void Update()
     {
-        if (mainmenu1)
+        if (isOnMainMenu)
         {
-            if (Input.GetKeyUp(KeyCode.Escape) && !isPas)
+            if (Input.GetKeyUp(KeyCode.Escape) && !isQuitMenuShown)
             {
                 ShowAds.ShowStartApp();
                 QuitBtnClick();
-                isPas = true;
+                isQuitMenuShown = true;
 
             }
-            else if (Input.GetKeyUp(KeyCode.Escape) && isPas)
+            else if (Input.GetKeyUp(KeyCode.Escape) && isQuitMenuShown)
             {
                 quitmenu.SetActive(false);
                 Menuclick();
-                isPas = false;
+                isQuitMenuShown = false;
 
             }
         }
 
-        if (!mainmenu1)
+        if (!isOnMainMenu)
         {
             if (Input.GetKeyUp(KeyCode.Escape) && !isPaused)
             {
@@ -130,7 +131,7 @@ public class EventManager : MonoBehaviour {
         SoundManager.instance.gamesoundplayer();
         quitmenu.SetActive(false);
         GameObject.FindGameObjectWithTag("power").GetComponent<Power>().enabled = true;
-        mainmenu1 = false;
+        isOnMainMenu = false;
 
     }
 
