@@ -40,6 +40,8 @@ public static class Program
 		else if (words[0] == "frames")
 			for (int i = 0; i < int.Parse(words[1]); i++)
 				Engine.Frame();
+		else if (words[0] == "hit" && GameObject.Find(words[1]) == null)
+			Console.WriteLine("No " + words[1] + " to hit");
 		else if (words[0] == "hit")
 			hit(GameObject.Find(words[1]), new GameObject("bullet") { tag = "bullet" });
 		else
@@ -81,7 +83,7 @@ public static class Program
 		ads.AddComponent<BannerAd>();
 		new GameObject("Interstitial").AddComponent<InterstitialAdShow>();
 
-		EnemyMOvement enemy = traffic("oncoming", -2, 1).AddComponent<EnemyMOvement>();
+		EnemyMOvement enemy = traffic("oncoming", -2, 50).AddComponent<EnemyMOvement>();
 		enemy.speed = 10;
 		enemy.wheels = new[] { new GameObject("wheel1"), new GameObject("wheel2") };
 		traffic("ahead", 2, 5).AddComponent<InfrontCarovement>();

@@ -29,11 +29,13 @@ public class BannerAd : MonoBehaviour
 				string adUnitId = "unexpected_platform";
 #endif
 
+				if (bannerView != null)
+						bannerView.Destroy();
 				bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 
 				bannerView.OnAdLoaded += this.HandleAdLoaded;
 				bannerView.OnAdFailedToLoad += this.HandleAdFailedToLoad;
-				bannerView.OnAdLoaded += this.HandleAdOpened;
+				bannerView.OnAdOpening += this.HandleAdOpened;
 				bannerView.OnAdClosed += this.HandleAdClosed;
 				bannerView.OnAdLeavingApplication += this.HandleAdLeftApplication;
 

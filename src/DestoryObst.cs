@@ -24,6 +24,7 @@ public class DestoryObst : MonoBehaviour {
 			{
 				Debug.Log("Shit, I'm dead");
 				Destroy (col.gameObject);
+				Destroy (gameObject);
 
 				StaticClass.score = StaticClass.score + 1;
 

@@ -16,7 +16,7 @@ public class EnemyMOvement : MonoBehaviour
 
     void Update()
     {
-		GetComponent<Rigidbody>().velocity = new Vector3(0, 0, -speed * Time.deltaTime);
+		GetComponent<Rigidbody>().velocity = new Vector3(0, 0, -speed);
 
 		// Traffic heads toward the camera and is removed once it passes behind it.
 		if (gameObject.transform.position.z < cam.transform.position.z) 

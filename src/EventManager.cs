@@ -214,19 +214,13 @@ public class EventManager : MonoBehaviour {
     public void UnpauseGame()
     {
         pausemenuepannel.SetActive(false);
-        // With no saved key the source stays muted after unpausing.
-        if (PlayerPrefs.HasKey("musicstate"))
-        {
-            int MusicState = PlayerPrefs.GetInt("musicstate");
-            if (MusicState == 0)
-                SoundManager.instance.backgroundmusic.mute = false;
-        }
-        if (PlayerPrefs.HasKey("soundstate"))
-        {
-            int soundState = PlayerPrefs.GetInt("soundstate");
-            if (soundState == 0)
-                SoundManager.instance.GameSound.mute = false;
-        }
+        // With no saved key the source plays again, as the sound players leave it on.
+        int MusicState = PlayerPrefs.GetInt("musicstate");
+        if (MusicState == 0)
+            SoundManager.instance.backgroundmusic.mute = false;
+        int soundState = PlayerPrefs.GetInt("soundstate");
+        if (soundState == 0)
+            SoundManager.instance.GameSound.mute = false;
 
         GAmePLay.SetActive(true);
     }

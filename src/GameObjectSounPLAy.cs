@@ -8,17 +8,13 @@ public class GameObjectSounPLAy : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        // The lifetime is set only when sound is on; otherwise it stays 0 and the object is
-        // destroyed on its first Update.
-        if (PlayerPrefs.HasKey("soundstate"))
+        // The lifetime is set only when sound is on (soundstate 0 or no saved key); otherwise it
+        // stays 0 and the object is destroyed on its first Update.
+        if (PlayerPrefs.GetInt("soundstate") == 0)
         {
-            int soundState = PlayerPrefs.GetInt("soundstate");
-            if (soundState == 0)
-            {
-                SoundManager.instance.GameSound.mute = false;
-                AudioSource source = GetComponent<AudioSource>();
-                totalTimeBeforeDestory = source.clip.length;
-            }
+            SoundManager.instance.GameSound.mute = false;
+            AudioSource source = GetComponent<AudioSource>();
+            totalTimeBeforeDestory = source.clip.length;
         }
         if(PlayerPrefs.HasKey("soundstate"))
         {

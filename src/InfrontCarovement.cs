@@ -19,7 +19,7 @@ public class InfrontCarovement : MonoBehaviour {
 		
 			// Cars in front move away from the camera at 0.8 times speed and are removed once
 			// behind it.
-			GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0.8f * Time.deltaTime * speed);
+			GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0.8f * speed);
 
 		if (gameObject.transform.position.z < cam.transform.position.z) 
 		{

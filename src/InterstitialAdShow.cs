@@ -56,6 +56,8 @@ public class InterstitialAdShow : MonoBehaviour
 #else
 				string adUnitId = "unexpected_platform";
 #endif
+				if (interstitial != null)
+						interstitial.Destroy();
 				// Initialize an InterstitialAd.
 				interstitial = new InterstitialAd(adUnitId);
 				// Register for ad events.

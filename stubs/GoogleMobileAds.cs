@@ -47,7 +47,7 @@ namespace GoogleMobileAds.Api
 	public class BannerView
 	{
 		string name;
-		public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed, OnAdLeavingApplication;
+		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
 		public BannerView(string adUnitId, AdSize size, AdPosition position) { name = "AdMob banner " + adUnitId + " at " + position; }
@@ -61,6 +61,8 @@ namespace GoogleMobileAds.Api
 		public void Show() { Console.WriteLine(name + " shown"); }
 
 		public void Hide() { Console.WriteLine(name + " hidden"); }
+
+		public void Destroy() { Console.WriteLine(name + " destroyed"); }
 	}
 
 	public class InterstitialAd
@@ -80,6 +82,8 @@ namespace GoogleMobileAds.Api
 		}
 
 		public bool IsLoaded() { return loaded; }
+
+		public void Destroy() { Console.WriteLine(name + " destroyed"); }
 
 		public void Show()
 		{

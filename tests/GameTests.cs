@@ -84,12 +84,12 @@ public class GameTests
 	}
 
 	[Fact]
-	public void UnpausingWithNoSavedStateLeavesBothMuted()
+	public void UnpausingWithNoSavedStateUnmutesBoth()
 	{
 		Program.run("EventManager playbtnclick");
 		Program.run("key Escape");
 		Program.run("EventManager UnpauseGame");
-		Assert.True(shown("GAmePLay") && music.mute && sound.mute);
+		Assert.True(shown("GAmePLay") && !music.mute && !sound.mute);
 	}
 
 	[Fact]
@@ -177,6 +177,7 @@ public class GameTests
 		GameObject car = GameObject.Find("oncoming");
 		float speed = car.GetComponent<EnemyMOvement>().speed;
 		Assert.InRange(speed, 6, 15);
+		Assert.Equal(-speed, car.GetComponent<Rigidbody>().velocity.z);
 		float z = car.transform.position.z;
 		Program.run("frames 10");
 		Assert.True(car.transform.position.z < z);
@@ -199,7 +200,7 @@ public class GameTests
 	public void TrafficAheadMovesAwayAndIsRemovedBehindTheCamera()
 	{
 		GameObject car = GameObject.Find("ahead");
-		Assert.Equal(0.8f * Engine.frameTime * 25, car.GetComponent<Rigidbody>().velocity.z, 4);
+		Assert.Equal(0.8f * 25, car.GetComponent<Rigidbody>().velocity.z, 4);
 		car.transform.position = new Vector3(2, 0, -1);
 		Program.run("frames 1");
 		Assert.False(shown("ahead"));
@@ -213,6 +214,7 @@ public class GameTests
 		Assert.Equal(score, StaticClass.score);
 		Program.run("hit obstacle");
 		Assert.Equal(score + 1, StaticClass.score);
+		Assert.False(shown("obstacle"));
 		Assert.Single(Engine.objects, g => g.tag == "bullet");
 		Assert.Equal("(0.0, 2.0, 10.0)", GameObject.Find("Explosion(Clone)").transform.position.ToString());
 	}
@@ -227,10 +229,13 @@ public class GameTests
 		Assert.True(shown("rock"));
 	}
 
-	[Fact]
-	public void AnExplosionUnmutesTheGameSoundForItsClip()
+	[Theory]
+	[InlineData(0)]
+	[InlineData(null)]
+	public void AnExplosionUnmutesTheGameSoundForItsClip(int? state)
 	{
-		PlayerPrefs.SetInt("soundstate", 0);
+		if (state != null)
+			PlayerPrefs.SetInt("soundstate", state.Value);
 		sound.mute = true;
 		explode();
 		Program.run("frames 2");
@@ -239,17 +244,14 @@ public class GameTests
 		Assert.False(shown("Explosion(Clone)"));
 	}
 
-	[Theory]
-	[InlineData(1, true)]
-	[InlineData(null, false)]
-	public void AnExplosionWithoutSoundGoesOnItsFirstFrame(int? state, bool muted)
+	[Fact]
+	public void AnExplosionWithSoundOffGoesOnItsFirstFrame()
 	{
-		if (state != null)
-			PlayerPrefs.SetInt("soundstate", state.Value);
+		PlayerPrefs.SetInt("soundstate", 1);
 		explode();
 		Program.run("frames 1");
 		Assert.False(shown("Explosion(Clone)"));
-		Assert.Equal(muted, sound.mute);
+		Assert.True(sound.mute);
 	}
 
 	// Ads
@@ -262,6 +264,9 @@ public class GameTests
 		Assert.Contains("at Top hidden", said());
 		Program.run("Ads ShowBanner");
 		Assert.Contains("at Top shown", said());
+		Program.run("EventManager homebtnclick");
+		Program.run("frames 1");
+		Assert.Matches("banner unexpected_platform at Top destroyed\r?\n.*banner unexpected_platform at Top requested", said());
 	}
 
 	[Fact]
@@ -272,7 +277,7 @@ public class GameTests
 		Assert.Single(Engine.objects, g => g.GetComponent<InterstitialAdShow>() != null);
 		said();
 		Program.run("Ads ShowInterstitial");
-		Assert.Matches("interstitial unexpected_platform shown\r?\n.*interstitial unexpected_platform requested", said());
+		Assert.Matches("interstitial unexpected_platform shown\r?\n.*interstitial unexpected_platform destroyed\r?\n.*interstitial unexpected_platform requested", said());
 	}
 
 	[Fact]
